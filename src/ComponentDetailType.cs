@@ -1,0 +1,19 @@
+using UnityEngine;
+
+/// <summary>
+/// Start and Update are empty, so this component has no effect.
+/// </summary>
+public class ComponentDetailType : MonoBehaviour
+{
+
+	void Start()
+    {
+	
+	}
+
+	void Update()
+    {
+	
+	}
+
+}
