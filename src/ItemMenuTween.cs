@@ -32,8 +32,8 @@ public class ItemMenuTween : MonoBehaviour
 	public void OnStartMenu()
 	{
 		if (itemMenuType.Equals (ItemMenuType.TM_SL_CHARACTER)) {
-			MonoSingleton<ItemMenuOpen>.Instance.character.gameObject.SetActive(false); 
-			MonoSingleton<ItemMenuOpen>.Instance.DeActive();
+			ListBank.Instance.character.gameObject.SetActive(false); 
+			ListBank.Instance.DeActive();
 			MonoSingleton<ChooseCharacter>.Instance.OnEnable();
 			
 		} else if (itemMenuType.Equals (ItemMenuType.TM_GAME_END)) {
@@ -42,7 +42,7 @@ public class ItemMenuTween : MonoBehaviour
             saveComplete = false;
 			MonoSingleton<AdsManager>.Instance.ShowInterstitialChartboost ();
 			MonoSingleton<SoundController>.Instance.MagicSound();
-			MonoSingleton<ItemMenuOpen>.Instance.DeActive();
+			ListBank.Instance.DeActive();
 			MonoSingleton<GameController>.Instance.OnShowAnimation();
 			// The unlock-ads dialog shows only on the first game end ever; the key is written at
 			// once so it never shows again.
@@ -54,11 +54,11 @@ public class ItemMenuTween : MonoBehaviour
 			}
 		} else if (itemMenuType.Equals (ItemMenuType.TM_GAME_PLAY_1)) {
 			Debug.Log ("Da vao day");
-			MonoSingleton<ItemMenuOpen>.Instance.Active();
+			ListBank.Instance.Active();
 			ToggleGroup toggle = GetComponentInChildren<ToggleGroup>();
 			toggle.SetAllTogglesOff();
 		} else {
-			MonoSingleton<ItemMenuOpen>.Instance.Active();
+			ListBank.Instance.Active();
 			ToggleGroup toggle = GetComponentInChildren<ToggleGroup>();
 			toggle.SetAllTogglesOff();
 		}
@@ -105,7 +105,7 @@ public class ItemMenuTween : MonoBehaviour
 	}
 
 	private void OnReplayClickHandle() {
-		MonoSingleton<ItemMenuOpen>.Instance.ReAddComponentToCharacter ();
+		ListBank.Instance.ReAddComponentToCharacter ();
 	}
 
 	private void OnSaveImageClickHandle() {
@@ -168,12 +168,12 @@ public class ItemMenuTween : MonoBehaviour
                         string _path = "cloths/" + _componentCF.componentName.Trim() + "/";
                         _path += _componentDC.componentDetailPath.Trim();
                         Sprite _sprite = Resources.Load<Sprite>(_path);
-                        MonoSingleton<ItemMenuOpen>.Instance.background.sprite = _sprite;
+                        ListBank.Instance.background.sprite = _sprite;
                         gameStart.SetActive(true);
                     }
                     if (gamePlay != null) {
                         OnEndMenu();
-                        MonoSingleton<ItemMenuOpen>.Instance.character.gameObject.SetActive(false);
+                        ListBank.Instance.character.gameObject.SetActive(false);
                         gamePlay.SetActive(false);
                     }
                 }
@@ -185,12 +185,12 @@ public class ItemMenuTween : MonoBehaviour
                 string _path = "cloths/" + _componentCF.componentName.Trim() + "/";
                 _path += _componentDC.componentDetailPath.Trim();
                 Sprite _sprite = Resources.Load<Sprite>(_path);
-                MonoSingleton<ItemMenuOpen>.Instance.background.sprite = _sprite;
+                ListBank.Instance.background.sprite = _sprite;
                 gameStart.SetActive(true);
             }
             if (gamePlay != null) {
                 OnEndMenu();
-                MonoSingleton<ItemMenuOpen>.Instance.character.gameObject.SetActive(false);
+                ListBank.Instance.character.gameObject.SetActive(false);
                 gamePlay.SetActive(false);
             }
         }

@@ -83,7 +83,7 @@ public class ListBank : MonoBehaviour {
 		}
     }
 
-	private void AddComponentToCharacter(ComponentDetailConfig _componentDC) {
+	public void AddComponentToCharacter(ComponentDetailConfig _componentDC) {
 		if (_componentDC == null) 
 			return;
         Character _character = Instance.character;

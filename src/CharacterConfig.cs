@@ -1,0 +1,6 @@
+public class CharacterConfig
+{
+    public string characterID;
+    public string characterName;
+    public int characterLock;
+}

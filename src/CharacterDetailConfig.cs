@@ -1,0 +1,5 @@
+public class CharacterDetailConfig
+{
+    public string characterID;
+    public string componentDetailID;
+}

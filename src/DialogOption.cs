@@ -1,0 +1,5 @@
+public enum DialogOption
+{
+    DO_YES,
+    DO_YES_NO
+}

@@ -1,0 +1,5 @@
+public enum ResultOption
+{
+    DR_YES,
+    DR_NO
+}
