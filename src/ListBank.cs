@@ -167,7 +167,7 @@ public class ListBank : MonoBehaviour {
             List<ComponentDetailConfig> _componentDCS = componentDetailHistory.Pop(); 
 
 			foreach(ComponentDetailConfig _componentDC in componentDetailCurrentAdd) {
-				if(_componentDCS.Find(x => x.componentID.Equals(_componentDC.componentID)) == null) {
+				if(_componentDCS.Find(x => x.componentID.Equals(_componentDC.componentID)) == null && !_componentDC.componentID.Equals("C00010")) {
 					character.RemoveComponent(character.GetComponentInCharacterWithID(_componentDC.componentID));
 				}
 			}

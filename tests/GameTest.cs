@@ -43,6 +43,14 @@ public abstract class GameTest : IDisposable
         return console.ToString();
     }
 
+    /// <summary>Loads the scene again, as the next start of the game would; what the console got.</summary>
+    protected string Restart()
+    {
+        console.GetStringBuilder().Clear();
+        GameScene.Load();
+        return console.ToString();
+    }
+
     protected static Character Character
     {
         get { return ListBank.Instance.character; }

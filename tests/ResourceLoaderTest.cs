@@ -25,7 +25,7 @@ public class ResourceLoaderTest : GameTest
         ResourceLoader.Instance.GetCharacterConfigs()[2].characterLock = 0;
         ResourceLoader.Instance.SaveCharacterConfigData();
 
-        GameScene.Load();
+        Restart();
 
         Assert.Equal(7, Assert.Single(ResourceLoader.Instance.componentConfigData).componentPriority);
         Assert.Equal(new[] { 0, 0, 0, 1, 1, 1, 1, 1 }, ResourceLoader.Instance.GetCharacterConfigs().ConvertAll(x => x.characterLock));
