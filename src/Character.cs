@@ -172,11 +172,8 @@ public class Character : MonoBehaviour
     {
         if (IsCompoentInCharacter(_component.componentName))
         {
-            // Removes the last entry with the same name, which is not always the instance passed
-            // in. With several "C00003" extras, the newest one goes.
-            global::Component com = components.LastOrDefault(x => x.componentName.Equals(_component.componentName));
-            components.Remove(com);
-            Destroy(com.gameObject);
+            components.Remove(_component);
+            Destroy(_component.gameObject);
         }
     }
 

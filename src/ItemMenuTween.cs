@@ -119,6 +119,8 @@ public class ItemMenuTween : MonoBehaviour
                         // completion callback, so the menu does not appear in the picture.
                         statusMenuTween.OnMoveDown(CaptureScreenShot);
                     }
+                } else {
+                    sharing = false;
                 }
             });
         } else {

@@ -155,6 +155,7 @@ public class ListBank : MonoBehaviour {
             _componentDCS.Add(_componentDC);
 		}
         componentDetailCurrentAdd = _componentDCS;
+        componentDetailHistory.Clear();
 	}
 
 	/// <summary>

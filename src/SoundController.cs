@@ -78,11 +78,13 @@ public class SoundController : MonoSingleton<SoundController> {
 
     private void TouchSound()
     {
-        audioSource.PlayOneShot(touchSound);
+        if (soundOn == 1)
+            audioSource.PlayOneShot(touchSound);
     }
 
     public void MagicSound()
     {
-        audioSource.PlayOneShot(magicSound);
+        if (soundOn == 1)
+            audioSource.PlayOneShot(magicSound);
     }
 }

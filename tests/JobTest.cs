@@ -109,6 +109,9 @@ public class JobTest : GameTest
 
         Assert.Equal(new[] { "CD0101", "CD0201", "CD0401" }, Worn());
         Assert.Contains("dress [dress_1]", Said("show"));
+        PutOn("C00002", 1);
+        Run("click next", "click adsClose", "click home", "click no", "click play", "click character2", "click next", "click replay");
+        Assert.Equal(new[] { "CD0102", "CD0701", "CD0801", "CD0402" }, Worn());
     }
 
     [Fact]
@@ -168,10 +171,12 @@ public class JobTest : GameTest
         Run("click yes", "click save");
         Assert.Equal("Your picture already exists!\nDo you want to save it?", Dialog.Instance.messageText.text);
         Assert.True(Dialog.Instance.noButton.gameObject.activeSelf);
+        Run("click no", "click share", "click no", "click save", "click yes", "wait 1");
+        Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "Screen1.PNG")));
         Restart();
         Dress();
         Run("click next", "click save", "wait 1");
-        Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "Screen1.PNG")));
+        Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "Screen2.PNG")));
     }
 
     [Fact]
@@ -220,6 +225,7 @@ public class JobTest : GameTest
     {
         Assert.Contains("AudioSource plays once touch", Said("click play"));
         Assert.Contains("AudioSource stops", Said("click sound"));
+        Assert.DoesNotContain("AudioSource plays once", Said("click character1", "click next", "click next"));
 
         string said = Restart();
         Assert.DoesNotContain("AudioSource plays background", said);

@@ -47,7 +47,7 @@ public class RuleTest : GameTest
     }
 
     [Fact]
-    public void ExtrasStandSideBySideAndRemovingOneTakesTheNewest()
+    public void ExtrasStandSideBySideAndRemovingOneTakesThatOne()
     {
         Dress();
         PutOn("C00003", 1);
@@ -56,7 +56,7 @@ public class RuleTest : GameTest
 
         Assert.Equal(new[] { "CD0301", "CD0302" }, extras.Select(x => x.componentDetailID));
         Character.RemoveComponent(extras[0]);
-        Assert.Equal("CD0301", Character.components.Single(x => x.componentID == "C00003").componentDetailID);
+        Assert.Equal("CD0302", Character.components.Single(x => x.componentID == "C00003").componentDetailID);
     }
 
     [Fact]
