@@ -79,12 +79,16 @@ public class SoundController : MonoSingleton<SoundController> {
     private void TouchSound()
     {
         if (soundOn == 1)
+        {
             audioSource.PlayOneShot(touchSound);
+        }
     }
 
     public void MagicSound()
     {
         if (soundOn == 1)
+        {
             audioSource.PlayOneShot(magicSound);
+        }
     }
 }
