@@ -136,35 +136,35 @@ public class AdsManager : MonoSingleton<AdsManager> {
     /// </summary>
     public void UnlockSuccess(){
         if (string.Equals(productIDToUnlock, AdsManager.kProductID_Unlock_Boss_3, System.StringComparison.Ordinal)){
-            UnlockPopup.Instance.OnUnlockBuyIAPSucess();
+            UnlockPopup.Instance.OnUnlockBuyIAPSuccess();
         }else if (string.Equals(productIDToUnlock, AdsManager.kProductID_Unlock_Boss_4, System.StringComparison.Ordinal)){
-            UnlockPopup.Instance.OnUnlockBuyIAPSucess();
+            UnlockPopup.Instance.OnUnlockBuyIAPSuccess();
         }else if (string.Equals(productIDToUnlock, AdsManager.kProductID_Unlock_Boss_5, System.StringComparison.Ordinal)){
-            UnlockPopup.Instance.OnUnlockBuyIAPSucess();
+            UnlockPopup.Instance.OnUnlockBuyIAPSuccess();
         }else if (string.Equals(productIDToUnlock, AdsManager.kProductID_Unlock_Boss_6, System.StringComparison.Ordinal)){
-            UnlockPopup.Instance.OnUnlockBuyIAPSucess();
+            UnlockPopup.Instance.OnUnlockBuyIAPSuccess();
         }else if (string.Equals(productIDToUnlock, AdsManager.kProductID_Unlock_Boss_7, System.StringComparison.Ordinal)){
-            UnlockPopup.Instance.OnUnlockBuyIAPSucess();
+            UnlockPopup.Instance.OnUnlockBuyIAPSuccess();
         }else if (string.Equals(productIDToUnlock, AdsManager.kProductID_Unlock_Boss_8, System.StringComparison.Ordinal)){
-            UnlockPopup.Instance.OnUnlockBuyIAPSucess();
+            UnlockPopup.Instance.OnUnlockBuyIAPSuccess();
         }else if (string.Equals(productIDToUnlock, AdsManager.kProductID_Unlock_Dress, System.StringComparison.Ordinal)){
-            UnlockPopup.Instance.OnUnlockBuyIAPSucess();
+            UnlockPopup.Instance.OnUnlockBuyIAPSuccess();
         }else if (string.Equals(productIDToUnlock, AdsManager.kProductID_Unlock_Extra, System.StringComparison.Ordinal)){
-            UnlockPopup.Instance.OnUnlockBuyIAPSucess();
+            UnlockPopup.Instance.OnUnlockBuyIAPSuccess();
         }else if (string.Equals(productIDToUnlock, AdsManager.kProductID_Unlock_Hair, System.StringComparison.Ordinal)){
-            UnlockPopup.Instance.OnUnlockBuyIAPSucess();
+            UnlockPopup.Instance.OnUnlockBuyIAPSuccess();
         }else if (string.Equals(productIDToUnlock, AdsManager.kProductID_Unlock_Neck, System.StringComparison.Ordinal)){
-            UnlockPopup.Instance.OnUnlockBuyIAPSucess();
+            UnlockPopup.Instance.OnUnlockBuyIAPSuccess();
         }else if (string.Equals(productIDToUnlock, AdsManager.kProductID_Unlock_Pant, System.StringComparison.Ordinal)){
-            UnlockPopup.Instance.OnUnlockBuyIAPSucess();
+            UnlockPopup.Instance.OnUnlockBuyIAPSuccess();
         }else if (string.Equals(productIDToUnlock, AdsManager.kProductID_Unlock_Shirt, System.StringComparison.Ordinal)){
-            UnlockPopup.Instance.OnUnlockBuyIAPSucess();
+            UnlockPopup.Instance.OnUnlockBuyIAPSuccess();
         }else if (string.Equals(productIDToUnlock, AdsManager.kProductID_Unlock_Shoe, System.StringComparison.Ordinal)){
-            UnlockPopup.Instance.OnUnlockBuyIAPSucess();
+            UnlockPopup.Instance.OnUnlockBuyIAPSuccess();
         }else if (string.Equals(productIDToUnlock, AdsManager.kProductID_Unlock_Bag, System.StringComparison.Ordinal)){
-            UnlockPopup.Instance.OnUnlockBuyIAPSucess();
+            UnlockPopup.Instance.OnUnlockBuyIAPSuccess();
         }else if (string.Equals(productIDToUnlock, AdsManager.kProductID_Unlock_Background, System.StringComparison.Ordinal)){
-            UnlockPopup.Instance.OnUnlockBuyIAPSucess();
+            UnlockPopup.Instance.OnUnlockBuyIAPSuccess();
         }
     }
 }

@@ -76,7 +76,7 @@ public class Character : MonoBehaviour
         // The detail's componentID must exist in the component table, because GetComponentConfig
         // returns null otherwise. "C00003" always gets a new object, so several extras can
         // coexist. Any other part that is already present is reused and gets a new sprite.
-        if (!IsCompoentInCharacter(cc.componentName) || cc.componentID.Equals("C00003"))
+        if (!IsComponentInCharacter(cc.componentName) || cc.componentID.Equals("C00003"))
         {
             //Create Object and add Components 
             GameObject go = new GameObject(cc.componentName);
@@ -135,7 +135,7 @@ public class Character : MonoBehaviour
 
     private void AddComponent(global::Component _component)
     {
-        if (!IsCompoentInCharacter(_component.componentName))
+        if (!IsComponentInCharacter(_component.componentName))
         {
             components.Add(_component);
         }
@@ -170,14 +170,14 @@ public class Character : MonoBehaviour
 
     public void RemoveComponent(global::Component _component)
     {
-        if (IsCompoentInCharacter(_component.componentName))
+        if (IsComponentInCharacter(_component.componentName))
         {
             components.Remove(_component);
             Destroy(_component.gameObject);
         }
     }
 
-    public bool IsCompoentInCharacter(string _componentName)
+    public bool IsComponentInCharacter(string _componentName)
     {
         if (components != null)
         {
@@ -195,7 +195,7 @@ public class Character : MonoBehaviour
         return false;
     }
 
-    private bool IsCompoentInCharacter(ComponentType _componentType)
+    private bool IsComponentInCharacter(ComponentType _componentType)
     {
         if (components != null)
         {

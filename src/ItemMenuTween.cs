@@ -92,11 +92,11 @@ public class ItemMenuTween : MonoBehaviour
 			homeButton.GetComponent<Button>().onClick.AddListener(() => OnHomeClickHandle());
 		}
 		if (shareButton != null) {
-			shareButton.GetComponent<Button>().onClick.AddListener(() => OnShareClickHanle());
+			shareButton.GetComponent<Button>().onClick.AddListener(() => OnShareClickHandle());
 		}
 	}
 
-	private void OnShareClickHanle() {
+	private void OnShareClickHandle() {
 		// The flag must be set before the shared save path runs: it picks the Share.PNG name,
 		// keeps saveComplete unchanged and sends the file to the share sheet in place of the
 		// success dialog.
@@ -165,7 +165,7 @@ public class ItemMenuTween : MonoBehaviour
                         // Going home resets the background to the first C00010 detail config.
                         // FirstOrDefault gives null when there is none, and the next line then
                         // throws.
-                        ComponentDetailConfig _componentDC = MonoSingleton<ResourceLoader>.Instance.GetComoponentDetailConfigs("C00010").FirstOrDefault();
+                        ComponentDetailConfig _componentDC = MonoSingleton<ResourceLoader>.Instance.GetComponentDetailConfigs("C00010").FirstOrDefault();
                         ComponentConfig _componentCF = MonoSingleton<ResourceLoader>.Instance.GetComponentConfig(_componentDC.componentID);
                         string _path = "cloths/" + _componentCF.componentName.Trim() + "/";
                         _path += _componentDC.componentDetailPath.Trim();
@@ -182,7 +182,7 @@ public class ItemMenuTween : MonoBehaviour
             });
         } else {
             if (gameStart != null) {
-                ComponentDetailConfig _componentDC = MonoSingleton<ResourceLoader>.Instance.GetComoponentDetailConfigs("C00010").FirstOrDefault();
+                ComponentDetailConfig _componentDC = MonoSingleton<ResourceLoader>.Instance.GetComponentDetailConfigs("C00010").FirstOrDefault();
                 ComponentConfig _componentCF = MonoSingleton<ResourceLoader>.Instance.GetComponentConfig(_componentDC.componentID);
                 string _path = "cloths/" + _componentCF.componentName.Trim() + "/";
                 _path += _componentDC.componentDetailPath.Trim();

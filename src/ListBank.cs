@@ -79,7 +79,7 @@ public class ListBank : MonoBehaviour {
 		// The random pick costs 10 coins; if UseCoin fails, nothing is added and nothing goes on
 		// the undo stack.
 		if(MonoSingleton<ShopController>.Instance.UseCoin(10)) {
-			AddComponentToCharacter(MonoSingleton<ResourceLoader>.Instance.GetRandomConponentDetailConfig(_componentID));
+			AddComponentToCharacter(MonoSingleton<ResourceLoader>.Instance.GetRandomComponentDetailConfig(_componentID));
 		}
     }
 
@@ -124,13 +124,13 @@ public class ListBank : MonoBehaviour {
             // (componentLock not 0) is added and recorded. Find gives null when none is locked.
             if (_componentDC.componentID.Equals ("C00007")) {
 				if (!_character.IsComponentInCharacterWithID ("C00008")) {
-                    ComponentDetailConfig _componentDCTemp = MonoSingleton<ResourceLoader>.Instance.GetComoponentDetailConfigs("C00008").Find(x => x.componentLock != 0);
+                    ComponentDetailConfig _componentDCTemp = MonoSingleton<ResourceLoader>.Instance.GetComponentDetailConfigs("C00008").Find(x => x.componentLock != 0);
                     _character.AddComponentObject(_componentDCTemp);
                     _componentDCS.Add(_componentDCTemp);
 				}
 			} else {
 				if (!_character.IsComponentInCharacterWithID ("C00007")) {
-                    ComponentDetailConfig _componentDCTemp = MonoSingleton<ResourceLoader>.Instance.GetComoponentDetailConfigs("C00007").Find(x => x.componentLock != 0);
+                    ComponentDetailConfig _componentDCTemp = MonoSingleton<ResourceLoader>.Instance.GetComponentDetailConfigs("C00007").Find(x => x.componentLock != 0);
                     _character.AddComponentObject(_componentDCTemp);
                     _componentDCS.Add(_componentDCTemp);
 				}
@@ -269,7 +269,7 @@ public class ListBank : MonoBehaviour {
 			componentDetails.Clear ();
 			// The list is replaced with the loader's list for the category; sorting then puts a
 			// new list in its place.
-			componentDetails = MonoSingleton<ResourceLoader>.Instance.GetComoponentDetailConfigs (componentID);
+			componentDetails = MonoSingleton<ResourceLoader>.Instance.GetComponentDetailConfigs (componentID);
 			SortComponentByLock ();
 			if (componentDetails.Count > 0) {
 				ListPositionCtrl.Instance.InitialContent ();

@@ -42,7 +42,7 @@ public class ResourceLoader : MonoSingleton<ResourceLoader> {
         return componentDetailConfigData.Find(x => x.componentDetailID.Equals(_componentDetailID));
     }
 
-    public List<ComponentDetailConfig> GetComoponentDetailConfigs(string _componentID)
+    public List<ComponentDetailConfig> GetComponentDetailConfigs(string _componentID)
     {
         // Returns an empty list, never null, when nothing matches.
         List<ComponentDetailConfig> componentDetailConfigs = componentDetailConfigData.FindAll(x => x.componentID.Equals(_componentID));
@@ -69,7 +69,7 @@ public class ResourceLoader : MonoSingleton<ResourceLoader> {
     /// Returns null when the component has no details. The integer Random.Range excludes its upper
     /// bound, so the index stays within 0..Count-1.
     /// </summary>
-    public ComponentDetailConfig GetRandomConponentDetailConfig(string _componentID)
+    public ComponentDetailConfig GetRandomComponentDetailConfig(string _componentID)
     {
         ComponentDetailConfig componentDetailConfig = null;
         List<ComponentDetailConfig> componentDetailConfigs = componentDetailConfigData.FindAll(x => x.componentID.Equals(_componentID));

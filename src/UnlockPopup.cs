@@ -33,7 +33,7 @@ public class UnlockPopup : MonoSingleton<UnlockPopup>
     /// <summary>
     /// The unlock is saved to the character table at once, so it survives a restart.
     /// </summary>
-    public void OnUnlockBuyIAPSucess()
+    public void OnUnlockBuyIAPSuccess()
     {
         characterConfig.characterLock = 0;
         MonoSingleton<ResourceLoader>.Instance.SaveCharacterConfigData();
