@@ -81,7 +81,7 @@ public class Character : MonoBehaviour
             //Create Object and add Components 
             GameObject go = new GameObject(cc.componentName);
             go.AddComponent<SpriteRenderer>();
-            component = go.AddComponent<global::Component>() as global::Component;
+            component = go.AddComponent<global::Component>();
             component.componentID = cc.componentID;
             component.componentName = cc.componentName;
             component.componentDetailID = _componentDC.componentDetailID;

@@ -45,8 +45,7 @@ public class ResourceLoader : MonoSingleton<ResourceLoader> {
     public List<ComponentDetailConfig> GetComponentDetailConfigs(string _componentID)
     {
         // Returns an empty list, never null, when nothing matches.
-        List<ComponentDetailConfig> componentDetailConfigs = componentDetailConfigData.FindAll(x => x.componentID.Equals(_componentID));
-        return componentDetailConfigs;
+        return componentDetailConfigData.FindAll(x => x.componentID.Equals(_componentID));
     }
 
     public CharacterConfig GetCharacterConfig(string _characterID)
@@ -130,15 +129,15 @@ public class ResourceLoader : MonoSingleton<ResourceLoader> {
         List<string> strList = new List<string>();
         // The loader skips this header because it splits into fewer than four tab fields.
         strList.Add("ComponentID   ComponentName\tComponentLayer\tComponentLock");
-        string strTempo = string.Empty;
+        string row = string.Empty;
         foreach (ComponentConfig componentConfig in componentConfigData)
         {
-            strTempo = string.Empty;
-            strTempo += componentConfig.componentID + "\t";
-            strTempo += componentConfig.componentName + "\t";
-            strTempo += componentConfig.componentPriority + "\t";
-            strTempo += componentConfig.componentLock;
-            strList.Add(strTempo);
+            row = string.Empty;
+            row += componentConfig.componentID + "\t";
+            row += componentConfig.componentName + "\t";
+            row += componentConfig.componentPriority + "\t";
+            row += componentConfig.componentLock;
+            strList.Add(row);
         }
         
         // WriteAllLines replaces any earlier file completely.
@@ -211,14 +210,14 @@ public class ResourceLoader : MonoSingleton<ResourceLoader> {
         string filePath = Path.Combine(Application.persistentDataPath, "CharacterConfigData.txt");
         List<string> strList = new List<string>();
         strList.Add("CharacterID\tCharacterName\tCharacterLock");
-        string strTempo = string.Empty;
+        string row = string.Empty;
         foreach (CharacterConfig characterConfig in characterConfigData)
         {
-            strTempo = string.Empty;
-            strTempo += characterConfig.characterID + "\t";
-            strTempo += characterConfig.characterName + "\t";
-            strTempo += characterConfig.characterLock;
-            strList.Add(strTempo);
+            row = string.Empty;
+            row += characterConfig.characterID + "\t";
+            row += characterConfig.characterName + "\t";
+            row += characterConfig.characterLock;
+            strList.Add(row);
         }
 
         File.WriteAllLines(filePath, strList.ToArray(), Encoding.UTF8);

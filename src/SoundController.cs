@@ -45,7 +45,7 @@ public class SoundController : MonoSingleton<SoundController> {
 
     private void OnSound(bool _soundOn)
     {
-        if (_soundOn == true)
+        if (_soundOn)
         {
             soundOn = 0;
             PlayerPrefs.SetInt("SoundOn", 0);
